@@ -1,0 +1,13 @@
+using UnityEngine;
+public class BikeController : MonoBehaviour
+{
+	public static int score;
+	public static int coinsCollected;
+	public static BikeController instance;
+	public GameObject characterRagdoll;
+
+	void Awake()
+	{
+		instance = this;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+public class LevelEditor : MonoBehaviour
+{
+	// The level button's star sprites, shown for the stars earned.
+	public GameObject[] stars;
+}
