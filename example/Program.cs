@@ -195,11 +195,17 @@ public static class Program
 
 	// Shown: active, at an alpha above 0 for a panel, at x = 0, its on-screen end, for one that
 	// slides, and inside a parent that is shown.
-	static bool Shown(Transform shown)
+	public static bool Shown(Transform shown)
 	{
 		UIPanel panel = shown.GetComponent<UIPanel>();
 		return shown.gameObject.activeSelf && (panel == null || panel.alpha > 0) && (shown.GetComponent<TweenPosition>() == null || shown.localPosition.x == 0) && (shown.parent == null || Shown(shown.parent));
 	}
+
+	// A level button's lock is its second child; its stars sit under the first.
+	public static bool Locked(GameObject level) { return level.transform.GetChild(1).gameObject.activeSelf; }
+	public static int Stars(GameObject level) { return level.GetComponent<LevelEditor>().stars.Count(star => star.activeSelf); }
+	// A level-complete star shows once its child is active and scaled up.
+	public static int CompleteStars() { return LevelComplete.instance.stars.Select(star => star.transform.GetChild(0)).Count(shine => shine.gameObject.activeSelf && shine.localScale.x > 0); }
 
 	static void Show()
 	{
@@ -221,11 +227,9 @@ public static class Program
 				shown += " " + field.Name;
 			}
 		}
-		LevelComplete complete = LevelComplete.instance;
-		int stars = complete.stars.Count(star => star.transform.GetChild(0).gameObject.activeSelf && star.transform.GetChild(0).localScale.x > 0);
 		Console.WriteLine("shown:" + shown);
-		Console.WriteLine("labels:" + labels + " complete=\"" + complete.score.text + "\" with " + stars + " stars");
+		Console.WriteLine("labels:" + labels + " complete=\"" + LevelComplete.instance.score.text + "\" with " + CompleteStars() + " stars");
 		Console.WriteLine("sliders:" + sliders + " timeScale=" + Time.timeScale);
-		Console.WriteLine("levels: " + string.Join(" ", ui.Levels.Select(level => level.name + (level.transform.GetChild(1).gameObject.activeSelf ? " locked" : ":" + level.GetComponent<LevelEditor>().stars.Count(star => star.activeSelf)))));
+		Console.WriteLine("levels: " + string.Join(" ", ui.Levels.Select(level => level.name + (Locked(level) ? " locked" : ":" + Stars(level)))));
 	}
 }

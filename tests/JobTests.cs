@@ -49,10 +49,10 @@ public class JobTests
 	}
 
 	static void Play(int level) { Run("OnLevelSelect Level" + level, "frames 400"); }
-	static bool Locked(int level) { return Ui.Levels[level - 1].transform.GetChild(1).gameObject.activeSelf; }
-	static int Stars(int level) { return Ui.Levels[level - 1].GetComponent<LevelEditor>().stars.Count(star => star.activeSelf); }
-	static int CompleteStars() { return LevelComplete.instance.stars.Count(star => star.transform.GetChild(0).gameObject.activeSelf && star.transform.GetChild(0).localScale.x > 0); }
-	static bool Shown(UIPanel panel) { return panel.gameObject.activeSelf && panel.alpha > 0; }
+	static bool Locked(int level) { return Program.Locked(Ui.Levels[level - 1]); }
+	static int Stars(int level) { return Program.Stars(Ui.Levels[level - 1]); }
+	static int CompleteStars() { return Program.CompleteStars(); }
+	static bool Shown(UIPanel panel) { return Program.Shown(panel.transform); }
 
 	[Fact]
 	public void FirstStartWritesDefaultsAndOpensOnlyLevel1()
