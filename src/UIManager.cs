@@ -217,9 +217,13 @@ public class UIManager : MonoBehaviour
 		// These checks do not exclude each other, so one press can run several of them.
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
+			// The home screen shows while settings are closed and the home panel rests where OnBack
+			// returns it.
+			bool onHome = home.activeSelf && homePanel.transform.localPosition == homePanelPosition.from;
 			if (inGamePlayPanel.gameObject.activeSelf)
 			{
 				OnPause();
+				flag = false;
 				StartCoroutine("FalseBooleanValue");
 			}
 			if (levelPanel.alpha == 1)
@@ -238,8 +242,8 @@ public class UIManager : MonoBehaviour
 			{
 				OnSettingBack();
 			}
-			// Quits only from the scene at build index 0.
-			if (Application.loadedLevel < 1)
+			// Quits only from the home screen of the scene at build index 0.
+			if (Application.loadedLevel < 1 && onHome)
 			{
 				Application.Quit();
 			}
@@ -637,10 +641,10 @@ public class UIManager : MonoBehaviour
 	{
 		int stars = 0;
 		int counter = 0;
-		while (counter != BikeController.score)
+		do
 		{
 			// Counts up 20 per frame and ends on the exact score. A score of 1250 takes 63 frames,
-			// with the last step clamped from 1260. With a score of 0 the loop never runs.
+			// with the last step clamped from 1260. A score of 0 takes one frame.
 			counter += 20;
 			if (counter > BikeController.score)
 			{
@@ -648,23 +652,24 @@ public class UIManager : MonoBehaviour
 			}
 			// Thresholds are strict: passing minScore gives 1 star, +500 gives 2 and +1000 gives
 			// 3. With minScore 2000, a score of 2600 earns 2 stars.
-			if (counter > minScore[currentLevel - 1])
+			// Each star shows, and StarSound plays, once: on the frame the counter passes its
+			// threshold.
+			if (counter > minScore[currentLevel - 1] && stars < 1)
 			{
 				
 				LevelComplete.instance.stars[0].transform.GetChild(0).gameObject.SetActive(true);
 				LevelComplete.instance.stars[0].transform.GetChild(0).GetComponent<TweenScale>().Play();
-				// StarSound plays on every frame while the counter is past a threshold.
 				SoundManger.instance.StarSound();
 				stars = 1;
 			}
-			if (counter > minScore[currentLevel - 1] + 500)
+			if (counter > minScore[currentLevel - 1] + 500 && stars < 2)
 			{
 				LevelComplete.instance.stars[1].transform.GetChild(0).gameObject.SetActive(true);
 				LevelComplete.instance.stars[1].transform.GetChild(0).GetComponent<TweenScale>().Play();
 				stars = 2;
 				SoundManger.instance.StarSound();
 			}
-			if (counter > minScore[currentLevel - 1] + 1000)
+			if (counter > minScore[currentLevel - 1] + 1000 && stars < 3)
 			{
 				LevelComplete.instance.stars[2].transform.GetChild(0).gameObject.SetActive(true);
 				LevelComplete.instance.stars[2].transform.GetChild(0).GetComponent<TweenScale>().Play();
@@ -677,7 +682,7 @@ public class UIManager : MonoBehaviour
 				levelCompletePanelButtons.SetActive(true);
 			}
 			yield return 0;
-		}
+		} while (counter != BikeController.score);
 		reachedLevelNumber = DataManager.OnLevelComplete(reachedLevelNumber, currentLevelName, stars);
 
 		

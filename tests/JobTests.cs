@@ -90,6 +90,11 @@ public class JobTests
 		Run("escape");
 		Assert.Equal(0, Ui.homePanel.transform.localPosition.x);
 		Assert.NotEqual(0, Ui.levelPanel.transform.localPosition.x);
+		Assert.False(Engine.quit);
+		Run("OnSetting", "escape");
+		Assert.True(Ui.home.activeSelf && !Ui.setting.activeSelf);
+		Assert.False(Engine.quit);
+		Run("escape");
 		Assert.True(Engine.quit);
 	}
 
@@ -119,6 +124,8 @@ public class JobTests
 		Run("frames 70", "escape");
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Ui.inGamePlayPanel.gameObject.activeSelf);
+		Run("escape", "frames 70", "OnContinue", "escape");
+		Assert.True(Ui.pausePanel.gameObject.activeSelf && Time.timeScale < 0.001f);
 	}
 
 	[Fact]
@@ -146,6 +153,9 @@ public class JobTests
 		Run("score " + (Ui.minScore[0] - 100), "OnGameComplete", "frames 100");
 		Assert.True(Locked(2));
 		Assert.Equal(0, PlayerPrefs.GetInt("Level1"));
+		Run("OnReplay", "frames 200", "score 0", "OnGameComplete", "frames 10");
+		Assert.Equal("0", LevelComplete.instance.score.text);
+		Assert.True(Ui.levelCompletePanelButtons.activeSelf);
 
 		Launch(("Level29", 1));
 		Play(30);
