@@ -7,7 +7,7 @@ using Xunit;
 // UIManager and the engine keep statics, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class UIManagerTests
 {
 	static UIManager Ui { get { return UIManager.instance; } }
 
