@@ -320,7 +320,7 @@ public class UIManager : MonoBehaviour
 	IEnumerator LoadLevel()
 	{
 		levelDisplay.text = "Level " + currentLevel;
-		AsyncOperation async = Application.LoadLevelAsync(currentLevelName);
+		Application.LoadLevelAsync(currentLevelName);
 		// The bar fills at a random rate averaging 0.25 per second, so it takes about 4 seconds,
 		// regardless of the async load's progress. The loop ends only when the value is exactly 1.
 		while (loadingSlider.value != 1)
@@ -676,7 +676,7 @@ public class UIManager : MonoBehaviour
 				SoundManger.instance.StarSound();
 				stars = 3;
 			}
-			LevelComplete.instance.score.text = (counter).ToString();
+			LevelComplete.instance.score.text = counter.ToString();
 			if (counter == BikeController.score)
 			{
 				levelCompletePanelButtons.SetActive(true);
