@@ -58,7 +58,7 @@ public class UIManager : MonoBehaviour
 	DataStore ds;
 	string data;
 
-	bool flag;
+	bool canContinue;
 	public static bool isLeftOrRight;
 	public static UIManager instance = null;
 
@@ -223,7 +223,7 @@ public class UIManager : MonoBehaviour
 			if (inGamePlayPanel.gameObject.activeSelf)
 			{
 				OnPause();
-				flag = false;
+				canContinue = false;
 				StartCoroutine("FalseBooleanValue");
 			}
 			if (levelPanel.alpha == 1)
@@ -232,10 +232,10 @@ public class UIManager : MonoBehaviour
 			}
 			if (pausePanel.gameObject.activeSelf)
 			{
-				if (flag)
+				if (canContinue)
 				{
 					OnContinue();
-					flag = false;
+					canContinue = false;
 				}
 			}
 			if (setting.gameObject.activeSelf)
@@ -299,7 +299,7 @@ public class UIManager : MonoBehaviour
 	IEnumerator FalseBooleanValue()
 	{
 		yield return new WaitForSeconds(0.000001F);
-		flag = true;
+		canContinue = true;
 	}
 
 	public void OnLevelSelect()
